@@ -1198,6 +1198,34 @@ internal partial class Module
     }
 
     /// <summary>
+    /// Builds the two holders of the impl: the object at offset 0 and the argument array at
+    /// offset 4.
+    /// </summary>
+    [SpecialName]
+    public static unsafe external.impl.MethodArgumentsImpl* he( external.impl.MethodArgumentsImpl* pThis )
+    {
+        ObjectHolderConstruct( (o*)pThis );
+        ArgumentsHolderConstruct( (q*)((byte*)pThis + 4) );
+
+        return pThis;
+    }
+
+    public static unsafe void hg( external.impl.MethodArgumentsImpl* pThis )
+    {
+        ArgumentsHolderDestroy( (q*)((byte*)pThis + 4) );
+        ObjectHolderDestroy( (o*)pThis );
+    }
+
+    /// <summary>
+    /// Gives the argument array one slot for each argument of the signature.
+    /// </summary>
+    public static unsafe void hl( external.MethodArguments* pThis,external.Signature* signature )
+    {
+        external.impl.MethodArgumentsImpl* pa = *(external.impl.MethodArgumentsImpl**)pThis;
+        ArgumentsHolderAssign( (q*)((byte*)pa + 4),new object[signature->nArguments] );
+    }
+
+    /// <summary>
     /// Layout of the method object: a reference counter at offset 0 and the impl pointer at offset
     /// 4. The counter must be built first, because the handle code reads it at offset 0.
     /// </summary>
@@ -1285,6 +1313,25 @@ internal partial class Module
     }
 
     /// <summary>
+    /// Builds the two holders of the impl: the FnCalculateMatrix delegate at offset 0 and the
+    /// Ixtador.Matrix at offset 4.
+    /// </summary>
+    [SpecialName]
+    public static unsafe external.impl.CalculateMatrixImpl* ik( external.impl.CalculateMatrixImpl* pThis )
+    {
+        CalculateMatrixHolderConstruct( (u*)pThis );
+        MatrixHolderConstruct( (w*)((byte*)pThis + 4) );
+
+        return pThis;
+    }
+
+    public static unsafe void im( external.impl.CalculateMatrixImpl* pThis )
+    {
+        MatrixHolderDestroy( (w*)((byte*)pThis + 4) );
+        CalculateMatrixHolderDestroy( (u*)pThis );
+    }
+
+    /// <summary>
     /// The wrapper counts as valid only while its holder has a delegate target. A freshly built
     /// holder points at null, so the wrapper reports false until a delegate is assigned.
     /// </summary>
@@ -1326,6 +1373,25 @@ internal partial class Module
             iv( pa );
             delete( pa );
         }
+    }
+
+    /// <summary>
+    /// Builds the two holders of the impl: the FnUpdateStresses delegate at offset 0 and the
+    /// Ixtador.Matrix at offset 4.
+    /// </summary>
+    [SpecialName]
+    public static unsafe external.impl.UpdateStressesImpl* it( external.impl.UpdateStressesImpl* pThis )
+    {
+        UpdateStressesHolderConstruct( (aa*)pThis );
+        MatrixHolderConstruct( (w*)((byte*)pThis + 4) );
+
+        return pThis;
+    }
+
+    public static unsafe void iv( external.impl.UpdateStressesImpl* pThis )
+    {
+        MatrixHolderDestroy( (w*)((byte*)pThis + 4) );
+        UpdateStressesHolderDestroy( (aa*)pThis );
     }
 
     /// <summary>
@@ -1779,7 +1845,7 @@ internal partial class Module
     /// </summary>
     public static unsafe System.IntPtr CreateMatrixMemory( int nRow,int nCol )
     {
-        Ixtador.MatrixData* a1stDoubleMatrix = (Ixtador.MatrixData*)Module.malloc( (uint)(nRow * nCol * 8 + 16) );
+        Ixtador.Matrix.MatrixData* a1stDoubleMatrix = (Ixtador.Matrix.MatrixData*)Module.malloc( (uint)(nRow * nCol * 8 + 16) );
         *(int*)a1stDoubleMatrix = nRow;
         *(int*)((byte*)a1stDoubleMatrix + 4) = nCol;
         *(int*)((byte*)a1stDoubleMatrix + 8) = (int)((byte*)a1stDoubleMatrix + 16);
@@ -1797,9 +1863,9 @@ internal partial class Module
         mem = new System.IntPtr( 0 );
     }
 
-    public static unsafe Ixtador.MatrixData* MatrixHeader( ref System.IntPtr mem )
+    public static unsafe Ixtador.Matrix.MatrixData* MatrixHeader( ref System.IntPtr mem )
     {
-        return (Ixtador.MatrixData*)(void*)mem;
+        return (Ixtador.Matrix.MatrixData*)(void*)mem;
     }
 
     /// <summary>
@@ -1809,7 +1875,7 @@ internal partial class Module
     /// </summary>
     public static unsafe double* MatrixElement( ref System.IntPtr mem,int i,int j )
     {
-        Ixtador.MatrixData* a1stDoubleMatrix = (Ixtador.MatrixData*)(void*)mem;
+        Ixtador.Matrix.MatrixData* a1stDoubleMatrix = (Ixtador.Matrix.MatrixData*)(void*)mem;
         if( i < *(int*)a1stDoubleMatrix )
         {
             int bt = *(int*)((byte*)a1stDoubleMatrix + 4);
@@ -1824,7 +1890,7 @@ internal partial class Module
     /// </summary>
     public static unsafe int MatrixSize( ref System.IntPtr mem )
     {
-        Ixtador.MatrixData* hdlMatrix = Module.MatrixHeader( ref mem );
+        Ixtador.Matrix.MatrixData* hdlMatrix = Module.MatrixHeader( ref mem );
         return *(int*)((byte*)Module.MatrixHeader( ref mem ) + 4) * *(int*)hdlMatrix;
     }
 
@@ -1836,8 +1902,8 @@ internal partial class Module
     [return: MarshalAs( UnmanagedType.U1 )]
     public static unsafe bool MatrixEquals( ref System.IntPtr lhs_mem,ref System.IntPtr rhs_mem )
     {
-        Ixtador.MatrixData* hdlMatrix2ndDoubleMatrix;
-        Ixtador.MatrixData* hdlMatrix1stDoubleMatrix = Module.MatrixHeader( ref lhs_mem );
+        Ixtador.Matrix.MatrixData* hdlMatrix2ndDoubleMatrix;
+        Ixtador.Matrix.MatrixData* hdlMatrix1stDoubleMatrix = Module.MatrixHeader( ref lhs_mem );
         hdlMatrix2ndDoubleMatrix = Module.MatrixHeader( ref rhs_mem );
         if( *(int*)hdlMatrix1stDoubleMatrix == *(int*)hdlMatrix2ndDoubleMatrix && *(int*)((byte*)hdlMatrix1stDoubleMatrix + 4) == *(int*)((byte*)hdlMatrix2ndDoubleMatrix + 4) )
         {
@@ -1972,6 +2038,14 @@ internal partial class Module
             me( *(IXTADOR.XmlElemReader**)pThis );
 
         *(IXTADOR.XmlElemReader**)pThis = null;
+    }
+
+    /// <summary>
+    /// Frees the reader's block once its last handle has gone.
+    /// </summary>
+    public static unsafe void me( IXTADOR.XmlElemReader* pThis )
+    {
+        delete( pThis );
     }
 
     [SpecialName]

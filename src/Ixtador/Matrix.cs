@@ -11,9 +11,9 @@ namespace Ixtador
 		/// <param name="nCol">Number of columns (M) for the new matrix</param>
 		public Matrix(int nRow, int nCol)
 		{
-			// lf allocates a native block that this instance owns; HEAP_FLAG marks it so Dispose
-			// and Wrap know to free it with lg.
-			this.mem_ = Module.lf(nRow, nCol);
+			// CreateMatrixMemory allocates a native block that this instance owns; HEAP_FLAG marks it so Dispose
+			// and Wrap know to free it with FreeMatrixMemory.
+			this.mem_ = Module.CreateMatrixMemory(nRow, nCol);
 			this.nFlags_ = Matrix.HEAP_FLAG;
 		}
 		/// <summary>
@@ -32,10 +32,10 @@ namespace Ixtador
 		}
 		public unsafe double this[int i, int j]
 		{
-			// lh returns a pointer to element (i, j) inside the native buffer, so reads and writes
+			// MatrixElement returns a pointer to element (i, j) inside the native buffer, so reads and writes
 			// go straight to native memory.
-			get { return *Module.lh(ref this.mem_, i, j); }
-			set { *Module.lh(ref this.mem_, i, j) = value; }
+			get { return *Module.MatrixElement(ref this.mem_, i, j); }
+			set { *Module.MatrixElement(ref this.mem_, i, j) = value; }
 		}
 		/// <summary>
 		/// Matrix multiplication
@@ -196,14 +196,14 @@ namespace Ixtador
 		/// </summary>
 		public static double Dot(Matrix m1, Matrix m2)
 		{
-			// lk gives the vector length. A negative value is rejected, and both operands must
+			// VectorLength gives the vector length. A negative value is rejected, and both operands must
 			// report the same length.
-			int length = Module.lk(ref m1.mem_);
+			int length = Module.VectorLength(ref m1.mem_);
 			if (length < 0)
 			{
 				throw new System.ArgumentOutOfRangeException();
 			}
-			int otherLength = Module.lk(ref m2.mem_);
+			int otherLength = Module.VectorLength(ref m2.mem_);
 			if (otherLength != length)
 			{
 				throw new System.ArgumentOutOfRangeException();
@@ -224,7 +224,7 @@ namespace Ixtador
 				{
 					// The native header stores row count at byte 0, column count at byte 4 and the
 					// data pointer at byte 8, matching MatrixData.
-					return *(int*)(void*)Module.lh(ref this.mem_);
+					return *(int*)(void*)Module.MatrixHeader(ref this.mem_);
 				}
 			}
 		}
@@ -235,7 +235,7 @@ namespace Ixtador
 			{
 				unsafe
 				{
-					return *(int*)((byte*)(void*)Module.lh(ref this.mem_) + 4);
+					return *(int*)((byte*)(void*)Module.MatrixHeader(ref this.mem_) + 4);
 				}
 			}
 		}
@@ -247,7 +247,7 @@ namespace Ixtador
 		{
 			// This returns the live native pointer, not a copy. It stays valid only as long as the
 			// buffer this matrix owns or wraps.
-			return *(double**)((byte*)(void*)Module.lh(ref this.mem_) + 8);
+			return *(double**)((byte*)(void*)Module.MatrixHeader(ref this.mem_) + 8);
 		}
 
 		/// <summary>
@@ -262,8 +262,8 @@ namespace Ixtador
 			{
 				return false;
 			}
-			// Equality is decided natively by lj on the two buffers.
-			return Module.lj(ref this.mem_, ref matrix.mem_);
+			// Equality is decided by MatrixEquals on the two buffers.
+			return Module.MatrixEquals(ref this.mem_, ref matrix.mem_);
 		}
 
 		/// <summary>
@@ -289,11 +289,11 @@ namespace Ixtador
 			{
 				throw new System.ArgumentOutOfRangeException();
 			}
-			// The byte count is the element count from li times 8 bytes per double; for example,
+			// The byte count is the element count from MatrixSize times 8 bytes per double; for example,
 			// 3x4 gives 12 elements and 96 bytes.
-			uint size = (uint)(Module.li(ref this.mem_) << 3);
-			double* data = *(double**)((byte*)(void*)Module.lh(ref this.mem_) + 8);
-			double* otherData = *(double**)((byte*)(void*)Module.lh(ref other.mem_) + 8);
+			uint size = (uint)(Module.MatrixSize(ref this.mem_) << 3);
+			double* data = *(double**)((byte*)(void*)Module.MatrixHeader(ref this.mem_) + 8);
+			double* otherData = *(double**)((byte*)(void*)Module.MatrixHeader(ref other.mem_) + 8);
 			Module.memcpy(data, otherData, size);
 		}
 
@@ -328,7 +328,7 @@ namespace Ixtador
 			// wrapped caller block is never freed by this class.
 			if (this.mem_ != System.IntPtr.Zero && (this.nFlags_ & Matrix.HEAP_FLAG) != 0)
 			{
-				Module.lg(ref this.mem_);
+				Module.FreeMatrixMemory(ref this.mem_);
 			}
 			this.nFlags_ = 0;
 			this.mem_ = new System.IntPtr(pMD);
@@ -342,7 +342,7 @@ namespace Ixtador
 			// with its owner.
 			if (this.mem_ != System.IntPtr.Zero && (this.nFlags_ & Matrix.HEAP_FLAG) != 0)
 			{
-				Module.lg(ref this.mem_);
+				Module.FreeMatrixMemory(ref this.mem_);
 			}
 			System.GC.SuppressFinalize(this);
 		}
