@@ -151,9 +151,12 @@ internal partial class Module
   [SuppressUnmanagedCodeSecurity]
   extern public static unsafe void* @new( uint size );
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void* memcpy( void* destination,void* source,uint count );
+  public static unsafe void* memcpy( void* destination,void* source,uint count )
+  {
+    Buffer.MemoryCopy( source,destination,count,count );
+    return destination;
+  }
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
@@ -550,58 +553,112 @@ internal partial class Module
   /// rows times columns elements. The routines are not given the header built by
   /// CreateMatrixMemory, only its data pointer.
   /// </summary>
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void MxM( double* result,double* left,double* right,int rows,int inner,int columns );
+  public static unsafe void MxM( double* result,double* left,double* right,int rows,int inner,int columns )
+  {
+    for( int i = 0 ; i < rows ; ++i )
+    {
+      for( int j = 0 ; j < columns ; ++j )
+      {
+        double sum = 0;
+        for( int k = 0 ; k < inner ; ++k )
+          sum += left[i * inner + k] * right[k * columns + j];
+        result[i * columns + j] = sum;
+      }
+    }
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void MxC( double* matrix,double factor,int rows,int columns );
+  public static unsafe void MxC( double* matrix,double factor,int rows,int columns )
+  {
+    for( int i = 0 ; i < rows * columns ; ++i )
+      matrix[i] *= factor;
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void MtM( double* result,double* matrix,int rows,int columns );
+  public static unsafe void MtM( double* result,double* matrix,int rows,int columns )
+  {
+    for( int i = 0 ; i < rows ; ++i )
+    {
+      for( int j = 0 ; j < columns ; ++j )
+        result[j * rows + i] = matrix[i * columns + j];
+    }
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void MpM( double* target,double* source,int rows,int columns );
+  public static unsafe void MpM( double* target,double* source,int rows,int columns )
+  {
+    for( int i = 0 ; i < rows * columns ; ++i )
+      target[i] += source[i];
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void MmM( double* target,double* source,int rows,int columns );
+  public static unsafe void MmM( double* target,double* source,int rows,int columns )
+  {
+    for( int i = 0 ; i < rows * columns ; ++i )
+      target[i] -= source[i];
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void MpC( double* matrix,double value,int rows,int columns );
+  public static unsafe void MpC( double* matrix,double value,int rows,int columns )
+  {
+    for( int i = 0 ; i < rows * columns ; ++i )
+      matrix[i] += value;
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void VxV2M( double* result,double* left,double* right,int size );
+  public static unsafe void VxV2M( double* result,double* left,double* right,int size )
+  {
+    for( int i = 0 ; i < size ; ++i )
+    {
+      for( int j = 0 ; j < size ; ++j )
+        result[i * size + j] = left[i] * right[j];
+    }
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe double fVxV2C( double* left,double* right,int size );
+  public static unsafe double fVxV2C( double* left,double* right,int size )
+  {
+    double sum = 0;
+    for( int i = 0 ; i < size ; ++i )
+      sum += left[i] * right[i];
+    return sum;
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void NULLM( double* matrix,int rows,int columns );
+  public static unsafe void NULLM( double* matrix,int rows,int columns )
+  {
+    for( int i = 0 ; i < rows * columns ; ++i )
+      matrix[i] = 0;
+  }
 
   /// <summary>
   /// Memory from this malloc must go back through this free. FreeMatrixMemory relies on that
   /// pairing.
   /// </summary>
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void* malloc( uint size );
+  public static unsafe void* malloc( uint size )
+  {
+    return (void*)Marshal.AllocHGlobal( (int)size );
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void free( void* memory );
+  public static unsafe void free( void* memory )
+  {
+    Marshal.FreeHGlobal( (IntPtr)memory );
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
   [return: MarshalAs( UnmanagedType.U1 )]
-  extern public static unsafe bool RangeEqual( double* first,double* last,double* other );
+  public static unsafe bool RangeEqual( double* first,double* last,double* other )
+  {
+    for( ; first != last ; ++first,++other )
+    {
+      if( *first != *other )
+        return false;
+    }
+    return true;
+  }
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
@@ -1840,15 +1897,14 @@ internal partial class Module
     /// <summary>
     /// Allocates one block: a 16-byte header followed by the elements. Rows sit at offset 0,
     /// columns at offset 4, and a data pointer at offset 8 that points to offset 16 of the same
-    /// block. A 2 x 3 matrix takes 6 * 8 + 16 = 64 bytes. The pointer is stored as an int, so this
-    /// layout assumes 32-bit addresses.
+    /// block. A 2 x 3 matrix takes 6 * 8 + 16 = 64 bytes.
     /// </summary>
     public static unsafe System.IntPtr CreateMatrixMemory( int nRow,int nCol )
     {
         Ixtador.Matrix.MatrixData* a1stDoubleMatrix = (Ixtador.Matrix.MatrixData*)Module.malloc( (uint)(nRow * nCol * 8 + 16) );
         *(int*)a1stDoubleMatrix = nRow;
         *(int*)((byte*)a1stDoubleMatrix + 4) = nCol;
-        *(int*)((byte*)a1stDoubleMatrix + 8) = (int)((byte*)a1stDoubleMatrix + 16);
+        *(double**)((byte*)a1stDoubleMatrix + 8) = (double*)((byte*)a1stDoubleMatrix + 16);
 
         return new System.IntPtr( (void*)a1stDoubleMatrix );
     }
@@ -1880,7 +1936,7 @@ internal partial class Module
         {
             int bt = *(int*)((byte*)a1stDoubleMatrix + 4);
             if( j < bt )
-                return (double*)((bt * i + j) * 8 + *(int*)((byte*)a1stDoubleMatrix + 8));
+                return *(double**)((byte*)a1stDoubleMatrix + 8) + (bt * i + j);
         }
         throw new System.ArgumentOutOfRangeException();
     }
@@ -1907,12 +1963,12 @@ internal partial class Module
         hdlMatrix2ndDoubleMatrix = Module.MatrixHeader( ref rhs_mem );
         if( *(int*)hdlMatrix1stDoubleMatrix == *(int*)hdlMatrix2ndDoubleMatrix && *(int*)((byte*)hdlMatrix1stDoubleMatrix + 4) == *(int*)((byte*)hdlMatrix2ndDoubleMatrix + 4) )
         {
-            int ptr;
+            double* ptr;
             uint size = (uint)Module.MatrixSize( ref lhs_mem );
-            ptr = *(int*)((byte*)hdlMatrix1stDoubleMatrix + 8);
+            ptr = *(double**)((byte*)hdlMatrix1stDoubleMatrix + 8);
             // Compares size * 8 bytes' worth of doubles from the left data pointer against the
             // right data pointer. Element order is the same on both sides.
-            return RangeEqual( (double*)ptr,(double*)((int)(size * 8u) + ptr),(double*)*(int*)((byte*)hdlMatrix2ndDoubleMatrix + 8) );
+            return RangeEqual( ptr,ptr + size,*(double**)((byte*)hdlMatrix2ndDoubleMatrix + 8) );
         }
         return false;
     }
