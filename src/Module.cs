@@ -55,28 +55,42 @@ internal partial class Module
   /// Constructor-style routines receive caller-supplied storage and return the same pointer, so the
   /// caller owns the memory and must call the matching Destroy routine.
   /// </summary>
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SpecialName]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe ixtador.handle_ref_counter* HandleRefCounterConstruct( ixtador.handle_ref_counter* counter );
+  public static unsafe ixtador.handle_ref_counter* HandleRefCounterConstruct( ixtador.handle_ref_counter* counter )
+  {
+    *(int*)counter = 0;
+    return counter;
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SpecialName]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe ixtador.handle_mgmt_refcounted* HandleManagementConstruct( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter );
+  public static unsafe ixtador.handle_mgmt_refcounted* HandleManagementConstruct( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter )
+  {
+    if( counter != null )
+      ++*(int*)counter;
+    return handle;
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void HandleManagementAssign( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter,ixtador.handle_mgmt_refcounted* source );
+  public static unsafe void HandleManagementAssign( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter,ixtador.handle_mgmt_refcounted* source )
+  {
+    HandleManagementConstruct( handle,counter );
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void HandleManagementRelease( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter );
+  public static unsafe void HandleManagementRelease( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter )
+  {
+    if( counter != null )
+      --*(int*)counter;
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
   [return: MarshalAs( UnmanagedType.U1 )]
-  extern public static unsafe bool HandleManagementIsLast( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter );
+  public static unsafe bool HandleManagementIsLast( ixtador.handle_mgmt_refcounted* handle,ixtador.handle_ref_counter* counter )
+  {
+    return counter != null && *(int*)counter == 1;
+  }
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SpecialName]
@@ -147,9 +161,11 @@ internal partial class Module
   /// Returns raw storage. Any native object placed in it must be built with the matching Construct
   /// routine and released with delete.
   /// </summary>
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void* @new( uint size );
+  public static unsafe void* @new( uint size )
+  {
+    return (void*)Marshal.AllocHGlobal( (int)size );
+  }
 
   [SuppressUnmanagedCodeSecurity]
   public static unsafe void* memcpy( void* destination,void* source,uint count )
@@ -280,9 +296,12 @@ internal partial class Module
   [SuppressUnmanagedCodeSecurity]
   extern public static unsafe void SignatureDestroy( external.Signature* signature );
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void delete( void* memory );
+  public static unsafe void delete( void* memory )
+  {
+    if( memory != null )
+      Marshal.FreeHGlobal( (IntPtr)memory );
+  }
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
@@ -308,13 +327,28 @@ internal partial class Module
   [SuppressUnmanagedCodeSecurity]
   extern public static unsafe void GuardDestroy( ixtador.ag* guard );
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void* TypeDelete( external.Type* type,uint flags );
+  public static unsafe void* TypeDelete( external.Type* type,uint flags )
+  {
+    external.impl.TypeImpl* pa = *(external.impl.TypeImpl**)((byte*)type + 4);
+    if( pa != null )
+    {
+      TypeHolderDestroy( (s*)pa );
+      delete( pa );
+    }
+    if( (flags & 1) != 0 )
+      delete( type );
+    return type;
+  }
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void* MethodDelete( external.Method* method,uint flags );
+  public static unsafe void* MethodDelete( external.Method* method,uint flags )
+  {
+    DestroyMethod( method );
+    if( (flags & 1) != 0 )
+      delete( method );
+    return method;
+  }
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
@@ -850,9 +884,14 @@ internal partial class Module
   [SuppressUnmanagedCodeSecurity]
   extern public static void DllForceTerm();
 
-  [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static double ComposeVersion( double major,double minor );
+  public static double ComposeVersion( double major,double minor )
+  {
+    double scale = 1;
+    while( scale <= minor )
+      scale *= 10;
+    return major + minor / scale;
+  }
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SpecialName]
