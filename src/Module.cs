@@ -1211,10 +1211,9 @@ internal partial class Module
         if( type.Equals( typeof( Ixtador.Matrix ) ) )
             return 32;
 
-        // The by-ref case compares the TypeCode of the by-ref type with the TypeCode of
-        // Ixtador.Stresses. It does not compare the element type itself.
+        // The by-ref case compares the element type of the by-ref type with Ixtador.Stresses.
         if( type.IsByRef
-         && System.Type.GetTypeCode( type ) == System.Type.GetTypeCode( typeof( Ixtador.Stresses ) ) )
+         && type.GetElementType().Equals( typeof( Ixtador.Stresses ) ) )
             return 64;
 
         return 0;

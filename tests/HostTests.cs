@@ -200,6 +200,7 @@ public class HostTests
         for (int i = 0; i < kinds.Length; i++)
             Assert.Equal(1 << i, Module.ArgumentKind(kinds[i]));
         Assert.Equal(0, Module.ArgumentKind(typeof(float)));
+        Assert.Equal(0, Module.ArgumentKind(typeof(double).MakeByRefType()));
     }
 
     [Fact]
