@@ -1244,7 +1244,7 @@ internal partial class Module
             if( pNew == null )
                 *(external.impl.MethodArgumentsImpl**)pThis = null;
             else
-                *(external.impl.MethodArgumentsImpl**)pThis = he( pNew );
+                *(external.impl.MethodArgumentsImpl**)pThis = ConstructMethodArgumentsImpl( pNew );
         }
         catch
         {
@@ -1254,7 +1254,7 @@ internal partial class Module
 
         // The signature is applied only after the impl pointer is stored, because that step works
         // through pThis.
-        hl( pThis,signature );
+        MethodArgumentsSetSignature( pThis,signature );
 
         return pThis;
     }
@@ -1285,7 +1285,7 @@ internal partial class Module
         {
             // The holders are torn down before the memory is deleted, so their GC handles are
             // freed while the block is still readable.
-            hg( pa );
+            DestroyMethodArgumentsImpl( pa );
             delete( pa );
         }
 
@@ -1297,7 +1297,7 @@ internal partial class Module
     /// offset 4.
     /// </summary>
     [SpecialName]
-    public static unsafe external.impl.MethodArgumentsImpl* he( external.impl.MethodArgumentsImpl* pThis )
+    public static unsafe external.impl.MethodArgumentsImpl* ConstructMethodArgumentsImpl( external.impl.MethodArgumentsImpl* pThis )
     {
         ObjectHolderConstruct( (o*)pThis );
         ArgumentsHolderConstruct( (q*)((byte*)pThis + 4) );
@@ -1305,7 +1305,7 @@ internal partial class Module
         return pThis;
     }
 
-    public static unsafe void hg( external.impl.MethodArgumentsImpl* pThis )
+    public static unsafe void DestroyMethodArgumentsImpl( external.impl.MethodArgumentsImpl* pThis )
     {
         ArgumentsHolderDestroy( (q*)((byte*)pThis + 4) );
         ObjectHolderDestroy( (o*)pThis );
@@ -1314,7 +1314,7 @@ internal partial class Module
     /// <summary>
     /// Gives the argument array one slot for each argument of the signature.
     /// </summary>
-    public static unsafe void hl( external.MethodArguments* pThis,external.Signature* signature )
+    public static unsafe void MethodArgumentsSetSignature( external.MethodArguments* pThis,external.Signature* signature )
     {
         external.impl.MethodArgumentsImpl* pa = *(external.impl.MethodArgumentsImpl**)pThis;
         ArgumentsHolderAssign( (q*)((byte*)pa + 4),new object[signature->nArguments] );
@@ -1370,8 +1370,8 @@ internal partial class Module
     }
 
     /// <summary>
-    /// The 8-byte impl is set up by ik. If that throws, the raw block is freed before the exception
-    /// is rethrown.
+    /// The 8-byte impl is set up by ConstructCalculateMatrixImpl. If that throws, the raw block is
+    /// freed before the exception is rethrown.
     /// </summary>
     [SpecialName]
     public static unsafe external.DelegateCalculateMatrix* ConstructCalculateMatrix( external.DelegateCalculateMatrix* pThis )
@@ -1382,7 +1382,7 @@ internal partial class Module
             if( pImpl == null )
                 *(external.impl.CalculateMatrixImpl**)pThis = null;
             else
-                *(external.impl.CalculateMatrixImpl**)pThis = ik( pImpl );
+                *(external.impl.CalculateMatrixImpl**)pThis = ConstructCalculateMatrixImpl( pImpl );
         }
         catch
         {
@@ -1394,15 +1394,15 @@ internal partial class Module
     }
 
     /// <summary>
-    /// im releases what the impl holds before the memory itself is deleted. The order matters,
-    /// because im reads the block.
+    /// DestroyCalculateMatrixImpl releases what the impl holds before the memory itself is deleted.
+    /// The order matters, because it reads the block.
     /// </summary>
     public static unsafe void DestroyCalculateMatrix( external.DelegateCalculateMatrix* pThis )
     {
         external.impl.CalculateMatrixImpl* pa = *(external.impl.CalculateMatrixImpl**)pThis;
         if( pa != null )
         {
-            im( pa );
+            DestroyCalculateMatrixImpl( pa );
             delete( pa );
         }
     }
@@ -1412,7 +1412,7 @@ internal partial class Module
     /// Ixtador.Matrix at offset 4.
     /// </summary>
     [SpecialName]
-    public static unsafe external.impl.CalculateMatrixImpl* ik( external.impl.CalculateMatrixImpl* pThis )
+    public static unsafe external.impl.CalculateMatrixImpl* ConstructCalculateMatrixImpl( external.impl.CalculateMatrixImpl* pThis )
     {
         CalculateMatrixHolderConstruct( (u*)pThis );
         MatrixHolderConstruct( (w*)((byte*)pThis + 4) );
@@ -1420,7 +1420,7 @@ internal partial class Module
         return pThis;
     }
 
-    public static unsafe void im( external.impl.CalculateMatrixImpl* pThis )
+    public static unsafe void DestroyCalculateMatrixImpl( external.impl.CalculateMatrixImpl* pThis )
     {
         MatrixHolderDestroy( (w*)((byte*)pThis + 4) );
         CalculateMatrixHolderDestroy( (u*)pThis );
@@ -1437,8 +1437,8 @@ internal partial class Module
     }
 
     /// <summary>
-    /// Same pattern as the matrix-calculation wrapper: an 8-byte impl set up by it, and freed if
-    /// that throws.
+    /// Same pattern as the matrix-calculation wrapper: an 8-byte impl set up by
+    /// ConstructUpdateStressesImpl, and freed if that throws.
     /// </summary>
     [SpecialName]
     public static unsafe external.DelegateUpdateStresses* ConstructUpdateStresses( external.DelegateUpdateStresses* pThis )
@@ -1449,7 +1449,7 @@ internal partial class Module
             if( pImpl == null )
                 *(external.impl.UpdateStressesImpl**)pThis = null;
             else
-                *(external.impl.UpdateStressesImpl**)pThis = it( pImpl );
+                *(external.impl.UpdateStressesImpl**)pThis = ConstructUpdateStressesImpl( pImpl );
         }
         catch
         {
@@ -1465,7 +1465,7 @@ internal partial class Module
         external.impl.UpdateStressesImpl* pa = *(external.impl.UpdateStressesImpl**)pThis;
         if( pa != null )
         {
-            iv( pa );
+            DestroyUpdateStressesImpl( pa );
             delete( pa );
         }
     }
@@ -1475,7 +1475,7 @@ internal partial class Module
     /// Ixtador.Matrix at offset 4.
     /// </summary>
     [SpecialName]
-    public static unsafe external.impl.UpdateStressesImpl* it( external.impl.UpdateStressesImpl* pThis )
+    public static unsafe external.impl.UpdateStressesImpl* ConstructUpdateStressesImpl( external.impl.UpdateStressesImpl* pThis )
     {
         UpdateStressesHolderConstruct( (aa*)pThis );
         MatrixHolderConstruct( (w*)((byte*)pThis + 4) );
@@ -1483,7 +1483,7 @@ internal partial class Module
         return pThis;
     }
 
-    public static unsafe void iv( external.impl.UpdateStressesImpl* pThis )
+    public static unsafe void DestroyUpdateStressesImpl( external.impl.UpdateStressesImpl* pThis )
     {
         MatrixHolderDestroy( (w*)((byte*)pThis + 4) );
         UpdateStressesHolderDestroy( (aa*)pThis );
@@ -2116,7 +2116,7 @@ internal partial class Module
     /// <summary>
     /// The counter is worked out again from the slot before the release. IsLast is queried first,
     /// because after the release the count can no longer show whether this was the final owner.
-    /// Only the last owner passes the reader to me. The slot ends null either way.
+    /// Only the last owner passes the reader to ReaderDelete. The slot ends null either way.
     /// </summary>
     public static unsafe void ReleaseReaderHandle( ixtador.ci* pThis )
     {
@@ -2129,7 +2129,7 @@ internal partial class Module
         HandleManagementRelease( (ixtador.handle_mgmt_refcounted*)pThis,pCounter );
 
         if( isLast )
-            me( *(IXTADOR.XmlElemReader**)pThis );
+            ReaderDelete( *(IXTADOR.XmlElemReader**)pThis );
 
         *(IXTADOR.XmlElemReader**)pThis = null;
     }
@@ -2137,7 +2137,7 @@ internal partial class Module
     /// <summary>
     /// Frees the reader's block once its last handle has gone.
     /// </summary>
-    public static unsafe void me( IXTADOR.XmlElemReader* pThis )
+    public static unsafe void ReaderDelete( IXTADOR.XmlElemReader* pThis )
     {
         delete( pThis );
     }
