@@ -29,12 +29,12 @@ static class Program
         double y = args.Length > 1 ? double.Parse(args[1], CultureInfo.InvariantCulture) : 0;
 
         double[,] nodes = { { 3, 4 }, { 6, 8 } };
-        void* table = Module.qb(1);
+        void* table = Module.GetParamTable(1);
         Distance addIn = new Distance();
         for (uint node = 0; node < 2; node++)
         {
-            Module.po(table, node, (int)DataParamType.eXCoord, nodes[node, 0]);
-            Module.po(table, node, (int)DataParamType.eYCoord, nodes[node, 1]);
+            Module.SetTableParam(table, node, (int)DataParamType.eXCoord, nodes[node, 0]);
+            Module.SetTableParam(table, node, (int)DataParamType.eYCoord, nodes[node, 1]);
             addIn.SetID(1, node);
             addIn.Calculate(nodes[node, 0], nodes[node, 1]);
         }

@@ -54,22 +54,22 @@ internal partial class Module
     /// <summary>
     /// The table of that id, the one an add-in writes; it is the current-iteration table.
     /// </summary>
-    public static unsafe void* qb( uint idTable )
+    public static unsafe void* GetParamTable( uint idTable )
     {
         return Table( 0,idTable );
     }
 
-    public static unsafe void* qd( uint idTable )
+    public static unsafe void* GetCurIterTable( uint idTable )
     {
         return Table( 0,idTable );
     }
 
-    public static unsafe void* qf( uint idTable )
+    public static unsafe void* GetPrevIterTable( uint idTable )
     {
         return Table( 1,idTable );
     }
 
-    public static unsafe void* qh( uint idTable )
+    public static unsafe void* GetPrevStepTable( uint idTable )
     {
         return Table( 2,idTable );
     }
@@ -77,7 +77,7 @@ internal partial class Module
     /// <summary>
     /// Stores v for that instance and parameter code.
     /// </summary>
-    public static unsafe void po( void* table,uint idInstance,int param,double v )
+    public static unsafe void SetTableParam( void* table,uint idInstance,int param,double v )
     {
         Dictionary<uint,Dictionary<int,double>> values = TableAt( table ).values;
         Dictionary<int,double> instance;
@@ -88,9 +88,10 @@ internal partial class Module
 
     /// <summary>
     /// The value of param at (x, y), weighted by the inverse square distance to each node that has
-    /// coordinates and a value; a node's own value at its position. ml() where there is no node.
+    /// coordinates and a value; a node's own value at its position. GetMissingValue() where there is
+    /// no node.
     /// </summary>
-    public static unsafe double pu( void* table,double x,double y,int param )
+    public static unsafe double ComputeNodalValueAtXY( void* table,double x,double y,int param )
     {
         double weights = 0, sum = 0;
         foreach( Dictionary<int,double> node in TableAt( table ).values.Values )
@@ -106,13 +107,13 @@ internal partial class Module
             weights += 1 / distance2;
             sum += v / distance2;
         }
-        return weights == 0 ? ml() : sum / weights;
+        return weights == 0 ? GetMissingValue() : sum / weights;
     }
 
     /// <summary>
     /// Releases the table; the next use of its id makes a new one.
     /// </summary>
-    public static unsafe void ps( void* table )
+    public static unsafe void ReleaseTable( void* table )
     {
         lock( tables )
         {
@@ -132,7 +133,7 @@ internal partial class Module
         }
     }
 
-    public static double ml()
+    public static double GetMissingValue()
     {
         return MissingValue;
     }

@@ -21,25 +21,25 @@ public class TableTests
 
     static unsafe void Node(void* table, uint idNode, double x, double y)
     {
-        Module.po(table, idNode, (int)DataParamType.eXCoord, x);
-        Module.po(table, idNode, (int)DataParamType.eYCoord, y);
+        Module.SetTableParam(table, idNode, (int)DataParamType.eXCoord, x);
+        Module.SetTableParam(table, idNode, (int)DataParamType.eYCoord, y);
     }
 
     [Fact]
     public unsafe void SetParamWritesTheInstancesValue()
     {
-        Node(Module.qb(201), 1, 0, 0);
+        Node(Module.GetParamTable(201), 1, 0, 0);
         AddIn addIn = new AddIn();
         addIn.SetID(201, 1);
         addIn.SetParam(DataParamType.eCustomParam2, 4.5);
 
         Assert.Equal(1, addIn.ID);
-        Assert.Equal(4.5, Mesh.ComputeNodalValueAtXY(TableOf(Module.qb(201)), 0, 0, DataParamType.eCustomParam2));
+        Assert.Equal(4.5, Mesh.ComputeNodalValueAtXY(TableOf(Module.GetParamTable(201)), 0, 0, DataParamType.eCustomParam2));
 
         AddIn other = new AddIn();
-        other.SetParamTableAccess(TableOf(Module.qb(201)), 1);
+        other.SetParamTableAccess(TableOf(Module.GetParamTable(201)), 1);
         other.SetParam((DataParamType)360, 6);
-        Assert.Equal(6.0, Module.pu(Module.qb(201), 0, 0, 360));
+        Assert.Equal(6.0, Module.ComputeNodalValueAtXY(Module.GetParamTable(201), 0, 0, 360));
     }
 
     [Fact]
@@ -59,32 +59,32 @@ public class TableTests
     [Fact]
     public unsafe void FEFunctionWritesTheCurrentIterationTableOnly()
     {
-        Node(Module.qd(203), 2, 0, 0);
-        Node(Module.qf(203), 2, 0, 0);
-        Node(Module.qh(203), 2, 0, 0);
+        Node(Module.GetCurIterTable(203), 2, 0, 0);
+        Node(Module.GetPrevIterTable(203), 2, 0, 0);
+        Node(Module.GetPrevStepTable(203), 2, 0, 0);
         FEAddIn addIn = new FEAddIn();
         addIn.SetID(203, 2);
         addIn.SetParam(DataParamType.eCustomParam1, 3);
 
         Assert.Equal(2, addIn.ID);
-        Assert.Equal(3.0, Module.pu(Module.qd(203), 0, 0, 351));
-        Assert.Equal(FEAddIn.MissingValue, Module.pu(Module.qf(203), 0, 0, 351));
-        Assert.Equal(FEAddIn.MissingValue, Module.pu(Module.qh(203), 0, 0, 351));
-        Assert.Equal(Module.ml(), FEAddIn.MissingValue);
+        Assert.Equal(3.0, Module.ComputeNodalValueAtXY(Module.GetCurIterTable(203), 0, 0, 351));
+        Assert.Equal(FEAddIn.MissingValue, Module.ComputeNodalValueAtXY(Module.GetPrevIterTable(203), 0, 0, 351));
+        Assert.Equal(FEAddIn.MissingValue, Module.ComputeNodalValueAtXY(Module.GetPrevStepTable(203), 0, 0, 351));
+        Assert.Equal(Module.GetMissingValue(), FEAddIn.MissingValue);
     }
 
     [Fact]
     public unsafe void NodalValueIsWeightedByDistanceAndExactAtANode()
     {
-        void* table = Module.qb(204);
+        void* table = Module.GetParamTable(204);
         DataTable tbl = TableOf(table);
-        Assert.Equal(Module.ml(), Mesh.ComputeNodalValueAtXY(tbl, 0, 0, DataParamType.eTotalHead));
+        Assert.Equal(Module.GetMissingValue(), Mesh.ComputeNodalValueAtXY(tbl, 0, 0, DataParamType.eTotalHead));
 
         Node(table, 1, 0, 0);
         Node(table, 2, 2, 0);
         Node(table, 3, 9, 9);
-        Module.po(table, 1, (int)DataParamType.eTotalHead, 10);
-        Module.po(table, 2, (int)DataParamType.eTotalHead, 20);
+        Module.SetTableParam(table, 1, (int)DataParamType.eTotalHead, 10);
+        Module.SetTableParam(table, 2, (int)DataParamType.eTotalHead, 20);
 
         Assert.Equal(20.0, Mesh.ComputeNodalValueAtXY(tbl, 2, 0, DataParamType.eTotalHead));
         Assert.Equal(15.0, Mesh.ComputeNodalValueAtXY(tbl, 1, 0, DataParamType.eTotalHead), 12);
@@ -94,13 +94,13 @@ public class TableTests
     [Fact]
     public unsafe void DisposeReleasesTheTableOnce()
     {
-        Node(Module.qb(205), 1, 0, 0);
-        Module.po(Module.qb(205), 1, 351, 8);
-        DataTable tbl = TableOf(Module.qb(205));
+        Node(Module.GetParamTable(205), 1, 0, 0);
+        Module.SetTableParam(Module.GetParamTable(205), 1, 351, 8);
+        DataTable tbl = TableOf(Module.GetParamTable(205));
 
         tbl.Dispose();
         tbl.Dispose();
 
-        Assert.Equal(Module.ml(), Module.pu(Module.qb(205), 0, 0, 351));
+        Assert.Equal(Module.GetMissingValue(), Module.ComputeNodalValueAtXY(Module.GetParamTable(205), 0, 0, 351));
     }
 }

@@ -36,7 +36,7 @@ namespace Ixtador
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				Module.po((void*)this.mem_, (uint)this.id_, (int)param, v);
+				Module.SetTableParam((void*)this.mem_, (uint)this.id_, (int)param, v);
 			}
 		}
 		public void SetID(uint idTable, uint idInstance)
@@ -45,7 +45,7 @@ namespace Ixtador
 			{
 				// The table pointer is resolved natively from the table id each time SetID is
 				// called.
-				this.mem_ = new IntPtr(Module.qb(idTable));
+				this.mem_ = new IntPtr(Module.GetParamTable(idTable));
 				this.id_ = idInstance;
 			}
 		}

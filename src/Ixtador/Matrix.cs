@@ -495,7 +495,7 @@ namespace Ixtador
 			// mem_ is zeroed after release so that a second Dispose does not free the table again.
 			if (this.mem_ != System.IntPtr.Zero)
 			{
-				Module.ps((void*)this.mem_);
+				Module.ReleaseTable((void*)this.mem_);
 			}
 			this.mem_ = System.IntPtr.Zero;
 			System.GC.SuppressFinalize(this);
@@ -522,7 +522,7 @@ namespace Ixtador
 				System.IntPtr address = tbl.RawAddress();
 				// The parameter is passed to native code as its integer code, so the DataParamType
 				// numbering must not shift.
-				return Module.pu((void*)address, x, y, (int)param);
+				return Module.ComputeNodalValueAtXY((void*)address, x, y, (int)param);
 			}
 		}
 	}

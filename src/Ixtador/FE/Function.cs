@@ -11,7 +11,7 @@ namespace Ixtador.FE
         {
             get
             {
-                return Module.ml();
+                return Module.GetMissingValue();
             }
         }
         /// <summary>
@@ -36,7 +36,7 @@ namespace Ixtador.FE
                 }
                 // Writes go only to the current-iteration table; the previous-iteration and
                 // previous-step tables are not touched here.
-                Module.po((void*)this.pCurIterTable_, (uint)this.id_, (int)param, v);
+                Module.SetTableParam((void*)this.pCurIterTable_, (uint)this.id_, (int)param, v);
             }
         }
         public void SetID(uint idTable, uint idInstance)
@@ -45,9 +45,9 @@ namespace Ixtador.FE
             {
                 // All three tables are looked up from the same table id. They stay zero until
                 // SetID runs.
-                this.pCurIterTable_ = new IntPtr(Module.qd(idTable));
-                this.pPrevIterTable_ = new IntPtr(Module.qf(idTable));
-                this.pPrevStepTable_ = new IntPtr(Module.qh(idTable));
+                this.pCurIterTable_ = new IntPtr(Module.GetCurIterTable(idTable));
+                this.pPrevIterTable_ = new IntPtr(Module.GetPrevIterTable(idTable));
+                this.pPrevStepTable_ = new IntPtr(Module.GetPrevStepTable(idTable));
                 this.id_ = idInstance;
             }
         }
