@@ -333,7 +333,7 @@ internal partial class Module
     external.impl.TypeImpl* pa = *(external.impl.TypeImpl**)((byte*)type + 4);
     if( pa != null )
     {
-      TypeHolderDestroy( (s*)pa );
+      TypeHolderDestroy( (TypeHolder*)pa );
       delete( pa );
     }
     if( (flags & 1) != 0 )
@@ -1101,7 +1101,7 @@ internal partial class Module
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void XmlWriterHandleDestroy( ixtador.ch* handle );
+  extern public static unsafe void XmlWriterHandleDestroy( ixtador.writer_handle* handle );
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
@@ -1118,7 +1118,7 @@ internal partial class Module
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void XmlWriterHandleRelease( ixtador.ch* handle );
+  extern public static unsafe void XmlWriterHandleRelease( ixtador.writer_handle* handle );
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
@@ -1127,7 +1127,7 @@ internal partial class Module
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SpecialName]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe IXTADOR.XmlElemWriter.iterator* XmlIteratorConstruct( IXTADOR.XmlElemWriter.iterator* iterator,ixtador.ch* handle );
+  extern public static unsafe IXTADOR.XmlElemWriter.iterator* XmlIteratorConstruct( IXTADOR.XmlElemWriter.iterator* iterator,ixtador.writer_handle* handle );
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SpecialName]
@@ -1161,15 +1161,15 @@ internal partial class Module
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void xml_file_read( ixtador.status* status,std.f* fileName,ixtador.ci* reader );
+  extern public static unsafe void xml_file_read( ixtador.status* status,std.f* fileName,ixtador.reader_handle* reader );
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void xml_file_read2( ixtador.status* status,void* data,void* size,ixtador.ci* reader );
+  extern public static unsafe void xml_file_read2( ixtador.status* status,void* data,void* size,ixtador.reader_handle* reader );
 
   [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
   [SuppressUnmanagedCodeSecurity]
-  extern public static unsafe void xml_file_write( ixtador.status* status,std.f* fileName,ixtador.ch* writer );
+  extern public static unsafe void xml_file_write( ixtador.status* status,std.f* fileName,ixtador.writer_handle* writer );
 
     /// <summary>
     /// Copies the raw element block of a Ixtador.Matrix into caller-owned native memory. No
@@ -1268,15 +1268,15 @@ internal partial class Module
     {
         external.impl.MethodArgumentsImpl* pa = *(external.impl.MethodArgumentsImpl**)pThis;
 
-        System.IDisposable p = ObjectHolderGet( (o*)pa ) as System.IDisposable;
+        System.IDisposable p = ObjectHolderGet( (ObjectHolder*)pa ) as System.IDisposable;
         if( p != null )
             p.Dispose();
 
         // The argument array is looked up again on every pass, through the holder at offset 4 of
         // the block.
-        for( int pIndex = 0 ; pIndex < ArgumentsHolderTarget( (q*)((byte*)pa + 4) ).GetLength( 0 ) ; ++pIndex )
+        for( int pIndex = 0 ; pIndex < ArgumentsHolderTarget( (ArgumentsHolder*)((byte*)pa + 4) ).GetLength( 0 ) ; ++pIndex )
         {
-            p = ArgumentsHolderGet( (q*)((byte*)pa + 4) )[pIndex] as System.IDisposable;
+            p = ArgumentsHolderGet( (ArgumentsHolder*)((byte*)pa + 4) )[pIndex] as System.IDisposable;
             if( p != null )
                 p.Dispose();
         }
@@ -1299,16 +1299,16 @@ internal partial class Module
     [SpecialName]
     public static unsafe external.impl.MethodArgumentsImpl* ConstructMethodArgumentsImpl( external.impl.MethodArgumentsImpl* pThis )
     {
-        ObjectHolderConstruct( (o*)pThis );
-        ArgumentsHolderConstruct( (q*)((byte*)pThis + 4) );
+        ObjectHolderConstruct( (ObjectHolder*)pThis );
+        ArgumentsHolderConstruct( (ArgumentsHolder*)((byte*)pThis + 4) );
 
         return pThis;
     }
 
     public static unsafe void DestroyMethodArgumentsImpl( external.impl.MethodArgumentsImpl* pThis )
     {
-        ArgumentsHolderDestroy( (q*)((byte*)pThis + 4) );
-        ObjectHolderDestroy( (o*)pThis );
+        ArgumentsHolderDestroy( (ArgumentsHolder*)((byte*)pThis + 4) );
+        ObjectHolderDestroy( (ObjectHolder*)pThis );
     }
 
     /// <summary>
@@ -1317,7 +1317,7 @@ internal partial class Module
     public static unsafe void MethodArgumentsSetSignature( external.MethodArguments* pThis,external.Signature* signature )
     {
         external.impl.MethodArgumentsImpl* pa = *(external.impl.MethodArgumentsImpl**)pThis;
-        ArgumentsHolderAssign( (q*)((byte*)pa + 4),new object[signature->nArguments] );
+        ArgumentsHolderAssign( (ArgumentsHolder*)((byte*)pa + 4),new object[signature->nArguments] );
     }
 
     /// <summary>
@@ -1350,13 +1350,13 @@ internal partial class Module
 
     public static unsafe void DestroyMethodImpl( external.impl.MethodImpl* pThis )
     {
-        MethodInfoHolderDestroy( (r*)pThis );
+        MethodInfoHolderDestroy( (MethodInfoHolder*)pThis );
     }
 
     [SpecialName]
     public static unsafe external.impl.TypeImpl* ConstructTypeImpl( external.impl.TypeImpl* pThis )
     {
-        TypeHolderConstruct( (s*)pThis );
+        TypeHolderConstruct( (TypeHolder*)pThis );
 
         return pThis;
     }
@@ -1364,7 +1364,7 @@ internal partial class Module
     [SpecialName]
     public static unsafe external.impl.MethodImpl* ConstructMethodImpl( external.impl.MethodImpl* pThis )
     {
-        MethodInfoHolderConstruct( (r*)pThis );
+        MethodInfoHolderConstruct( (MethodInfoHolder*)pThis );
 
         return pThis;
     }
@@ -1414,16 +1414,16 @@ internal partial class Module
     [SpecialName]
     public static unsafe external.impl.CalculateMatrixImpl* ConstructCalculateMatrixImpl( external.impl.CalculateMatrixImpl* pThis )
     {
-        CalculateMatrixHolderConstruct( (u*)pThis );
-        MatrixHolderConstruct( (w*)((byte*)pThis + 4) );
+        CalculateMatrixHolderConstruct( (CalculateMatrixHolder*)pThis );
+        MatrixHolderConstruct( (MatrixHolder*)((byte*)pThis + 4) );
 
         return pThis;
     }
 
     public static unsafe void DestroyCalculateMatrixImpl( external.impl.CalculateMatrixImpl* pThis )
     {
-        MatrixHolderDestroy( (w*)((byte*)pThis + 4) );
-        CalculateMatrixHolderDestroy( (u*)pThis );
+        MatrixHolderDestroy( (MatrixHolder*)((byte*)pThis + 4) );
+        CalculateMatrixHolderDestroy( (CalculateMatrixHolder*)pThis );
     }
 
     /// <summary>
@@ -1433,7 +1433,7 @@ internal partial class Module
     [return: MarshalAs( UnmanagedType.U1 )]
     public static unsafe bool IsCalculateMatrixValid( external.DelegateCalculateMatrix* pThis )
     {
-        return CalculateMatrixHolderGet( (u*)*(external.impl.CalculateMatrixImpl**)pThis ) != null;
+        return CalculateMatrixHolderGet( (CalculateMatrixHolder*)*(external.impl.CalculateMatrixImpl**)pThis ) != null;
     }
 
     /// <summary>
@@ -1477,16 +1477,16 @@ internal partial class Module
     [SpecialName]
     public static unsafe external.impl.UpdateStressesImpl* ConstructUpdateStressesImpl( external.impl.UpdateStressesImpl* pThis )
     {
-        UpdateStressesHolderConstruct( (aa*)pThis );
-        MatrixHolderConstruct( (w*)((byte*)pThis + 4) );
+        UpdateStressesHolderConstruct( (UpdateStressesHolder*)pThis );
+        MatrixHolderConstruct( (MatrixHolder*)((byte*)pThis + 4) );
 
         return pThis;
     }
 
     public static unsafe void DestroyUpdateStressesImpl( external.impl.UpdateStressesImpl* pThis )
     {
-        MatrixHolderDestroy( (w*)((byte*)pThis + 4) );
-        UpdateStressesHolderDestroy( (aa*)pThis );
+        MatrixHolderDestroy( (MatrixHolder*)((byte*)pThis + 4) );
+        UpdateStressesHolderDestroy( (UpdateStressesHolder*)pThis );
     }
 
     /// <summary>
@@ -1495,7 +1495,7 @@ internal partial class Module
     [return: MarshalAs( UnmanagedType.U1 )]
     public static unsafe bool IsUpdateStressesValid( external.DelegateUpdateStresses* pThis )
     {
-        return UpdateStressesHolderGet( (aa*)*(external.impl.UpdateStressesImpl**)pThis ) != null;
+        return UpdateStressesHolderGet( (UpdateStressesHolder*)*(external.impl.UpdateStressesImpl**)pThis ) != null;
     }
 
     /// <summary>
@@ -1524,7 +1524,7 @@ internal partial class Module
     [SpecialName]
     public static unsafe external.impl.DelegateFunctorImpl* ConstructFunctorImpl( external.impl.DelegateFunctorImpl* pThis )
     {
-        CalculateHolderConstruct( (ab*)pThis );
+        CalculateHolderConstruct( (CalculateHolder*)pThis );
 
         return pThis;
     }
@@ -1541,7 +1541,7 @@ internal partial class Module
 
     public static unsafe void DestroyFunctorImpl( external.impl.DelegateFunctorImpl* pThis )
     {
-        CalculateHolderDestroy( (ab*)pThis );
+        CalculateHolderDestroy( (CalculateHolder*)pThis );
     }
 
     /// <summary>
@@ -1550,7 +1550,7 @@ internal partial class Module
     [return: MarshalAs( UnmanagedType.U1 )]
     public static unsafe bool IsFunctorValid( external.DelegateFunctor* pThis )
     {
-        return CalculateHolderGet( (ab*)*(external.impl.DelegateFunctorImpl**)pThis ) != null;
+        return CalculateHolderGet( (CalculateHolder*)*(external.impl.DelegateFunctorImpl**)pThis ) != null;
     }
 
     /// <summary>
@@ -1559,7 +1559,7 @@ internal partial class Module
     /// from native code without pinning it. Storing it as an int assumes 32-bit handle values.
     /// </summary>
     [SpecialName]
-    public static unsafe o* ObjectHolderConstruct( o* pThis )
+    public static unsafe ObjectHolder* ObjectHolderConstruct( ObjectHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
@@ -1570,7 +1570,7 @@ internal partial class Module
     /// Frees the handle and zeroes the slot. After this, Get or Assign on the same object would
     /// rebuild a handle from 0. So destroy must be the last call made on the holder.
     /// </summary>
-    public static unsafe void ObjectHolderDestroy( o* pThis )
+    public static unsafe void ObjectHolderDestroy( ObjectHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1582,27 +1582,27 @@ internal partial class Module
     /// and destroy.
     /// </summary>
     [SpecialName]
-    public static unsafe o* ObjectHolderAssign( o* pThis,object t )
+    public static unsafe ObjectHolder* ObjectHolderAssign( ObjectHolder* pThis,object t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe object ObjectHolderGet( o* pThis )
+    public static unsafe object ObjectHolderGet( ObjectHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return lHandle.Target;
     }
 
-    public static unsafe object ObjectHolderGetConst( o* pThis )
+    public static unsafe object ObjectHolderGetConst( ObjectHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return lHandle.Target;
     }
 
     [SpecialName]
-    public static unsafe q* ArgumentsHolderConstruct( q* pThis )
+    public static unsafe ArgumentsHolder* ArgumentsHolderConstruct( ArgumentsHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
@@ -1613,7 +1613,7 @@ internal partial class Module
     /// The object[] target becomes collectable once the handle is freed, unless managed code still
     /// holds a reference to it.
     /// </summary>
-    public static unsafe void ArgumentsHolderDestroy( q* pThis )
+    public static unsafe void ArgumentsHolderDestroy( ArgumentsHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1621,20 +1621,20 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe q* ArgumentsHolderAssign( q* pThis,object[] t )
+    public static unsafe ArgumentsHolder* ArgumentsHolderAssign( ArgumentsHolder* pThis,object[] t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe object[] ArgumentsHolderGet( q* pThis )
+    public static unsafe object[] ArgumentsHolderGet( ArgumentsHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (object[])lHandle.Target;
     }
 
-    public static unsafe object[] ArgumentsHolderTarget( q* pThis )
+    public static unsafe object[] ArgumentsHolderTarget( ArgumentsHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (object[])lHandle.Target;
@@ -1645,14 +1645,14 @@ internal partial class Module
     /// first slot with the Type pointer itself.
     /// </summary>
     [SpecialName]
-    public static unsafe ixtador.h* TypeHandleConstruct( ixtador.h* pThis,external.Type* p )
+    public static unsafe ixtador.type_handle* TypeHandleConstruct( ixtador.type_handle* pThis,external.Type* p )
     {
         HandleManagementConstruct( (ixtador.handle_mgmt_refcounted*)pThis,(ixtador.handle_ref_counter*)p );
         *(external.Type**)pThis = p;
         return pThis;
     }
 
-    public static unsafe void TypeHandleDestroy( ixtador.h* pThis )
+    public static unsafe void TypeHandleDestroy( ixtador.type_handle* pThis )
     {
         ReleaseTypeHandle( pThis );
     }
@@ -1662,7 +1662,7 @@ internal partial class Module
     /// Type before it is copied back in.
     /// </summary>
     [SpecialName]
-    public static unsafe ixtador.h* TypeHandleAssign( ixtador.h* pThis,ixtador.h* rhs )
+    public static unsafe ixtador.type_handle* TypeHandleAssign( ixtador.type_handle* pThis,ixtador.type_handle* rhs )
     {
         if( pThis == rhs )
             return pThis;
@@ -1677,7 +1677,7 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe r* MethodInfoHolderConstruct( r* pThis )
+    public static unsafe MethodInfoHolder* MethodInfoHolderConstruct( MethodInfoHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
@@ -1688,7 +1688,7 @@ internal partial class Module
     /// Must run before the MethodImpl memory is deleted, or the GC handle slot is lost and the
     /// handle is never freed.
     /// </summary>
-    public static unsafe void MethodInfoHolderDestroy( r* pThis )
+    public static unsafe void MethodInfoHolderDestroy( MethodInfoHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1696,34 +1696,34 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe r* MethodInfoHolderAssign( r* pThis,MethodInfo t )
+    public static unsafe MethodInfoHolder* MethodInfoHolderAssign( MethodInfoHolder* pThis,MethodInfo t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe MethodInfo MethodInfoHolderGet( r* pThis )
+    public static unsafe MethodInfo MethodInfoHolderGet( MethodInfoHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (MethodInfo)lHandle.Target;
     }
 
-    public static unsafe MethodInfo MethodInfoHolderTarget( r* pThis )
+    public static unsafe MethodInfo MethodInfoHolderTarget( MethodInfoHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (MethodInfo)lHandle.Target;
     }
 
     [SpecialName]
-    public static unsafe s* TypeHolderConstruct( s* pThis )
+    public static unsafe TypeHolder* TypeHolderConstruct( TypeHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
         return pThis;
     }
 
-    public static unsafe void TypeHolderDestroy( s* pThis )
+    public static unsafe void TypeHolderDestroy( TypeHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1731,33 +1731,33 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe s* TypeHolderAssign( s* pThis,System.Type t )
+    public static unsafe TypeHolder* TypeHolderAssign( TypeHolder* pThis,System.Type t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe System.Type TypeHolderGet( s* pThis )
+    public static unsafe System.Type TypeHolderGet( TypeHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (System.Type)lHandle.Target;
     }
 
-    public static unsafe void MethodHandleDestroy( ixtador.k* pThis )
+    public static unsafe void MethodHandleDestroy( ixtador.method_handle* pThis )
     {
         ReleaseMethodHandle( pThis );
     }
 
     [SpecialName]
-    public static unsafe u* CalculateMatrixHolderConstruct( u* pThis )
+    public static unsafe CalculateMatrixHolder* CalculateMatrixHolderConstruct( CalculateMatrixHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
         return pThis;
     }
 
-    public static unsafe void CalculateMatrixHolderDestroy( u* pThis )
+    public static unsafe void CalculateMatrixHolderDestroy( CalculateMatrixHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1765,14 +1765,14 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe u* CalculateMatrixHolderAssign( u* pThis,external.impl.FnCalculateMatrix t )
+    public static unsafe CalculateMatrixHolder* CalculateMatrixHolderAssign( CalculateMatrixHolder* pThis,external.impl.FnCalculateMatrix t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe external.impl.FnCalculateMatrix CalculateMatrixHolderGet( u* pThis )
+    public static unsafe external.impl.FnCalculateMatrix CalculateMatrixHolderGet( CalculateMatrixHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (external.impl.FnCalculateMatrix)lHandle.Target;
@@ -1782,14 +1782,14 @@ internal partial class Module
     /// Keeps a managed Ixtador.Matrix reachable while native code refers to it.
     /// </summary>
     [SpecialName]
-    public static unsafe w* MatrixHolderConstruct( w* pThis )
+    public static unsafe MatrixHolder* MatrixHolderConstruct( MatrixHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
         return pThis;
     }
 
-    public static unsafe void MatrixHolderDestroy( w* pThis )
+    public static unsafe void MatrixHolderDestroy( MatrixHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1797,34 +1797,34 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe w* MatrixHolderAssign( w* pThis,Ixtador.Matrix t )
+    public static unsafe MatrixHolder* MatrixHolderAssign( MatrixHolder* pThis,Ixtador.Matrix t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe Ixtador.Matrix MatrixHolderGet( w* pThis )
+    public static unsafe Ixtador.Matrix MatrixHolderGet( MatrixHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (Ixtador.Matrix)lHandle.Target;
     }
 
-    public static unsafe Ixtador.Matrix MatrixHolderTarget( w* pThis )
+    public static unsafe Ixtador.Matrix MatrixHolderTarget( MatrixHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (Ixtador.Matrix)lHandle.Target;
     }
 
     [SpecialName]
-    public static unsafe aa* UpdateStressesHolderConstruct( aa* pThis )
+    public static unsafe UpdateStressesHolder* UpdateStressesHolderConstruct( UpdateStressesHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
         return pThis;
     }
 
-    public static unsafe void UpdateStressesHolderDestroy( aa* pThis )
+    public static unsafe void UpdateStressesHolderDestroy( UpdateStressesHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1832,28 +1832,28 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe aa* UpdateStressesHolderAssign( aa* pThis,external.impl.FnUpdateStresses t )
+    public static unsafe UpdateStressesHolder* UpdateStressesHolderAssign( UpdateStressesHolder* pThis,external.impl.FnUpdateStresses t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe external.impl.FnUpdateStresses UpdateStressesHolderGet( aa* pThis )
+    public static unsafe external.impl.FnUpdateStresses UpdateStressesHolderGet( UpdateStressesHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (external.impl.FnUpdateStresses)lHandle.Target;
     }
 
     [SpecialName]
-    public static unsafe ab* CalculateHolderConstruct( ab* pThis )
+    public static unsafe CalculateHolder* CalculateHolderConstruct( CalculateHolder* pThis )
     {
         GCHandle lHandle = GCHandle.Alloc( null );
         *(int*)pThis = ((System.IntPtr)lHandle).ToInt32();
         return pThis;
     }
 
-    public static unsafe void CalculateHolderDestroy( ab* pThis )
+    public static unsafe void CalculateHolderDestroy( CalculateHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Free();
@@ -1861,14 +1861,14 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe ab* CalculateHolderAssign( ab* pThis,external.impl.FnCalculate t )
+    public static unsafe CalculateHolder* CalculateHolderAssign( CalculateHolder* pThis,external.impl.FnCalculate t )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         lHandle.Target = t;
         return pThis;
     }
 
-    public static unsafe external.impl.FnCalculate CalculateHolderGet( ab* pThis )
+    public static unsafe external.impl.FnCalculate CalculateHolderGet( CalculateHolder* pThis )
     {
         GCHandle lHandle = (GCHandle)new System.IntPtr( *(int*)pThis );
         return (external.impl.FnCalculate)lHandle.Target;
@@ -1879,7 +1879,7 @@ internal partial class Module
     /// report whether this was the final reference. Only the final owner deletes the Type, with
     /// flag 1. In every case the slot ends null, so a second release finds no object.
     /// </summary>
-    public static unsafe void ReleaseTypeHandle( ixtador.h* pThis )
+    public static unsafe void ReleaseTypeHandle( ixtador.type_handle* pThis )
     {
         bool isLast = HandleManagementIsLast( (ixtador.handle_mgmt_refcounted*)pThis,(ixtador.handle_ref_counter*)*(external.Type**)pThis );
         HandleManagementRelease( (ixtador.handle_mgmt_refcounted*)pThis,(ixtador.handle_ref_counter*)*(external.Type**)pThis );
@@ -1898,7 +1898,7 @@ internal partial class Module
     /// Same order as the type handle: test for last, release, then delete only when this was the
     /// last owner.
     /// </summary>
-    public static unsafe void ReleaseMethodHandle( ixtador.k* pThis )
+    public static unsafe void ReleaseMethodHandle( ixtador.method_handle* pThis )
     {
         bool isLast = HandleManagementIsLast( (ixtador.handle_mgmt_refcounted*)pThis,(ixtador.handle_ref_counter*)*(external.Method**)pThis );
         HandleManagementRelease( (ixtador.handle_mgmt_refcounted*)pThis,(ixtador.handle_ref_counter*)*(external.Method**)pThis );
@@ -2072,7 +2072,7 @@ internal partial class Module
     /// null counter, so an empty handle can still be built and released.
     /// </summary>
     [SpecialName]
-    public static unsafe ixtador.ci* ReaderHandleConstruct( ixtador.ci* pThis,IXTADOR.XmlElemReader* p )
+    public static unsafe ixtador.reader_handle* ReaderHandleConstruct( ixtador.reader_handle* pThis,IXTADOR.XmlElemReader* p )
     {
         ixtador.handle_ref_counter* pCounter;
         if( p == null )
@@ -2085,7 +2085,7 @@ internal partial class Module
         return pThis;
     }
 
-    public static unsafe void ReaderHandleDestroy( ixtador.ci* pThis )
+    public static unsafe void ReaderHandleDestroy( ixtador.reader_handle* pThis )
     {
         ReleaseReaderHandle( pThis );
     }
@@ -2095,7 +2095,7 @@ internal partial class Module
     /// it is copied.
     /// </summary>
     [SpecialName]
-    public static unsafe ixtador.ci* ReaderHandleAssign( ixtador.ci* pThis,ixtador.ci* rhs )
+    public static unsafe ixtador.reader_handle* ReaderHandleAssign( ixtador.reader_handle* pThis,ixtador.reader_handle* rhs )
     {
         if( pThis == rhs )
             return pThis;
@@ -2118,7 +2118,7 @@ internal partial class Module
     /// because after the release the count can no longer show whether this was the final owner.
     /// Only the last owner passes the reader to ReaderDelete. The slot ends null either way.
     /// </summary>
-    public static unsafe void ReleaseReaderHandle( ixtador.ci* pThis )
+    public static unsafe void ReleaseReaderHandle( ixtador.reader_handle* pThis )
     {
         IXTADOR.XmlElemReader* pReader = *(IXTADOR.XmlElemReader**)pThis;
         ixtador.handle_ref_counter* pCounter = pReader != null ? (ixtador.handle_ref_counter*)((byte*)pReader + 4) : null;

@@ -2,14 +2,14 @@
 // belongs to the native side, so each is an empty struct; a field stands only where managed code
 // reads one.
 
-internal struct o { }
-internal struct q { }
-internal struct r { }
-internal struct s { }
-internal struct u { }
-internal struct w { }
-internal struct aa { }
-internal struct ab { }
+internal struct ObjectHolder { }
+internal struct ArgumentsHolder { }
+internal struct MethodInfoHolder { }
+internal struct TypeHolder { }
+internal struct CalculateMatrixHolder { }
+internal struct MatrixHolder { }
+internal struct UpdateStressesHolder { }
+internal struct CalculateHolder { }
 internal struct af { }
 internal struct ao { }
 internal struct bm { }
@@ -74,14 +74,14 @@ namespace ixtador
     }
     internal struct handle_ref_counter { }
     internal struct handle_mgmt_refcounted { }
-    internal struct h { }
-    internal struct k { }
+    internal struct type_handle { }
+    internal struct method_handle { }
     internal struct ag { }
     internal struct bb { }
     internal struct bo { }
     internal struct bu { }
-    internal struct ch { }
-    internal struct ci { }
+    internal struct writer_handle { }
+    internal struct reader_handle { }
 }
 
 namespace IXTADOR

@@ -43,7 +43,7 @@ public class HostTests
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    static unsafe WeakReference AssignFunctor(ab* holder)
+    static unsafe WeakReference AssignFunctor(CalculateHolder* holder)
     {
         FnCalculate fn = Bind<FnCalculate>(new AddIn(), "Twice");
         Module.CalculateHolderAssign(holder, fn);
@@ -51,7 +51,7 @@ public class HostTests
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    static unsafe double Call(ab* holder, double v)
+    static unsafe double Call(CalculateHolder* holder, double v)
     {
         return Module.CalculateHolderGet(holder)(v);
     }
@@ -66,7 +66,7 @@ public class HostTests
         Module.ConstructFunctor(functor);
         Assert.False(Module.IsFunctorValid(functor));
 
-        ab* holder = (ab*)*(DelegateFunctorImpl**)functor;
+        CalculateHolder* holder = (CalculateHolder*)*(DelegateFunctorImpl**)functor;
         WeakReference fn = AssignFunctor(holder);
         Assert.True(Module.IsFunctorValid(functor));
         Assert.Equal(6.0, Call(holder, 3));
@@ -87,11 +87,11 @@ public class HostTests
         byte* impl = *(byte**)wrapper;
         Matrix m = new Matrix(1, 1);
         m[0, 0] = 2;
-        Module.CalculateMatrixHolderAssign((u*)impl, Bind<FnCalculateMatrix>(new AddIn(), "Scale"));
-        Module.MatrixHolderAssign((w*)(impl + 4), m);
+        Module.CalculateMatrixHolderAssign((CalculateMatrixHolder*)impl, Bind<FnCalculateMatrix>(new AddIn(), "Scale"));
+        Module.MatrixHolderAssign((MatrixHolder*)(impl + 4), m);
         Assert.True(Module.IsCalculateMatrixValid(wrapper));
 
-        Module.CalculateMatrixHolderGet((u*)impl)(Module.MatrixHolderGet((w*)(impl + 4)));
+        Module.CalculateMatrixHolderGet((CalculateMatrixHolder*)impl)(Module.MatrixHolderGet((MatrixHolder*)(impl + 4)));
         Assert.Equal(6.0, m[0, 0]);
         Module.DestroyCalculateMatrix(wrapper);
     }
@@ -107,15 +107,15 @@ public class HostTests
         byte* impl = *(byte**)wrapper;
         Matrix m = new Matrix(1, 1);
         m[0, 0] = 1;
-        Module.UpdateStressesHolderAssign((aa*)impl, Bind<FnUpdateStresses>(new AddIn(), "Update"));
-        Module.MatrixHolderAssign((w*)(impl + 4), m);
+        Module.UpdateStressesHolderAssign((UpdateStressesHolder*)impl, Bind<FnUpdateStresses>(new AddIn(), "Update"));
+        Module.MatrixHolderAssign((MatrixHolder*)(impl + 4), m);
         Assert.True(Module.IsUpdateStressesValid(wrapper));
 
         solve.Stresses record = new solve.Stresses { voidRatio = 0.25 };
         object view = new Stresses();
         typeof(Stresses).GetField("mem_", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, new IntPtr(&record));
         Stresses stresses = (Stresses)view;
-        Module.UpdateStressesHolderGet((aa*)impl)(Module.MatrixHolderGet((w*)(impl + 4)), ref stresses);
+        Module.UpdateStressesHolderGet((UpdateStressesHolder*)impl)(Module.MatrixHolderGet((MatrixHolder*)(impl + 4)), ref stresses);
 
         Assert.Equal(new[] { 1, 2, 3, 4, 0.75 }, new[] { record.x, record.y, record.z, record.xyShear, record.voidRatio });
         Module.DestroyUpdateStresses(wrapper);
@@ -131,8 +131,8 @@ public class HostTests
 
         byte* impl = *(byte**)arguments;
         AddIn held = new AddIn(), argument = new AddIn();
-        Module.ObjectHolderAssign((o*)impl, held);
-        object[] values = Module.ArgumentsHolderGet((q*)(impl + 4));
+        Module.ObjectHolderAssign((ObjectHolder*)impl, held);
+        object[] values = Module.ArgumentsHolderGet((ArgumentsHolder*)(impl + 4));
         Assert.Equal(2, values.Length);
         values[0] = 1.5;
         values[1] = argument;
@@ -148,7 +148,7 @@ public class HostTests
     {
         TypeDelegator target = new TypeDelegator(typeof(AddIn));
         external.impl.TypeImpl* impl = Module.ConstructTypeImpl((external.impl.TypeImpl*)Module.@new(4));
-        Module.TypeHolderAssign((s*)impl, target);
+        Module.TypeHolderAssign((TypeHolder*)impl, target);
         *type = (external.Type*)Module.@new(8);
         Module.HandleRefCounterConstruct((ixtador.handle_ref_counter*)*type);
         *(external.impl.TypeImpl**)((byte*)*type + 4) = impl;
@@ -160,7 +160,7 @@ public class HostTests
     {
         DynamicMethod target = new DynamicMethod("Calculate", typeof(double), Type.EmptyTypes);
         external.impl.MethodImpl* impl = Module.ConstructMethodImpl((external.impl.MethodImpl*)Module.@new(4));
-        Module.MethodInfoHolderAssign((r*)impl, target);
+        Module.MethodInfoHolderAssign((MethodInfoHolder*)impl, target);
         *method = Module.MethodConstruct((external.Method*)Module.@new(8), impl);
         return new WeakReference(target);
     }
@@ -171,12 +171,12 @@ public class HostTests
         external.Type* type;
         WeakReference typeTarget = NewType(&type);
         IntPtr first, second = IntPtr.Zero;
-        Module.TypeHandleConstruct((ixtador.h*)&first, type);
-        Module.TypeHandleAssign((ixtador.h*)&second, (ixtador.h*)&first);
+        Module.TypeHandleConstruct((ixtador.type_handle*)&first, type);
+        Module.TypeHandleAssign((ixtador.type_handle*)&second, (ixtador.type_handle*)&first);
 
-        Module.TypeHandleDestroy((ixtador.h*)&first);
+        Module.TypeHandleDestroy((ixtador.type_handle*)&first);
         Assert.False(Collected(typeTarget));
-        Module.TypeHandleDestroy((ixtador.h*)&second);
+        Module.TypeHandleDestroy((ixtador.type_handle*)&second);
         Assert.True(Collected(typeTarget));
 
         external.Method* method;
@@ -187,9 +187,9 @@ public class HostTests
             *(external.Method**)handle = method;
         }
 
-        Module.MethodHandleDestroy((ixtador.k*)&first);
+        Module.MethodHandleDestroy((ixtador.method_handle*)&first);
         Assert.False(Collected(methodTarget));
-        Module.MethodHandleDestroy((ixtador.k*)&second);
+        Module.MethodHandleDestroy((ixtador.method_handle*)&second);
         Assert.True(Collected(methodTarget));
     }
 
