@@ -1944,7 +1944,7 @@ internal partial class Module
         *(int*)((byte*)a1stDoubleMatrix + 4) = nCol;
         *(double**)((byte*)a1stDoubleMatrix + 8) = (double*)((byte*)a1stDoubleMatrix + 16);
 
-        return new System.IntPtr( (void*)a1stDoubleMatrix );
+        return new System.IntPtr( a1stDoubleMatrix );
     }
 
     /// <summary>
@@ -1972,9 +1972,9 @@ internal partial class Module
         Ixtador.Matrix.MatrixData* a1stDoubleMatrix = (Ixtador.Matrix.MatrixData*)(void*)mem;
         if( i < *(int*)a1stDoubleMatrix )
         {
-            int bt = *(int*)((byte*)a1stDoubleMatrix + 4);
-            if( j < bt )
-                return *(double**)((byte*)a1stDoubleMatrix + 8) + (bt * i + j);
+            int columns = *(int*)((byte*)a1stDoubleMatrix + 4);
+            if( j < columns )
+                return *(double**)((byte*)a1stDoubleMatrix + 8) + (columns * i + j);
         }
         throw new System.ArgumentOutOfRangeException();
     }
@@ -2055,11 +2055,8 @@ internal partial class Module
     /// </summary>
     public static double CLRVersion()
     {
-        System.Version pThis = System.Environment.Version;
-        double minor;
-        double spaceVal = pThis.Major;
-        minor = pThis.Minor;
-        return Module.ComposeVersion( spaceVal,minor );
+        System.Version version = System.Environment.Version;
+        return Module.ComposeVersion( version.Major,version.Minor );
     }
 
     public static unsafe std.f* IteratorDereference( std.g.iterator* Mycont )

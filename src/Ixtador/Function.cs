@@ -32,11 +32,11 @@ namespace Ixtador
 			{
 				// Only custom parameter codes 351 through 360 inclusive may be written; every
 				// other code throws.
-				if ((int)param < 351 || (int)param > 360)
+				if ((int)param < (int)DataParamType.eCustomParam1 || (int)param > 360)
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				Module.SetTableParam((void*)this.mem_, (uint)this.id_, (int)param, v);
+				Module.SetTableParam((void*)this.mem_, this.id_, (int)param, v);
 			}
 		}
 		public void SetID(uint idTable, uint idInstance)

@@ -224,7 +224,7 @@ namespace Ixtador
 				{
 					// The native header stores row count at byte 0, column count at byte 4 and the
 					// data pointer at byte 8, matching MatrixData.
-					return *(int*)(void*)Module.MatrixHeader(ref this.mem_);
+					return *(int*)Module.MatrixHeader(ref this.mem_);
 				}
 			}
 		}
@@ -235,7 +235,7 @@ namespace Ixtador
 			{
 				unsafe
 				{
-					return *(int*)((byte*)(void*)Module.MatrixHeader(ref this.mem_) + 4);
+					return *(int*)((byte*)Module.MatrixHeader(ref this.mem_) + 4);
 				}
 			}
 		}
@@ -247,7 +247,7 @@ namespace Ixtador
 		{
 			// This returns the live native pointer, not a copy. It stays valid only as long as the
 			// buffer this matrix owns or wraps.
-			return *(double**)((byte*)(void*)Module.MatrixHeader(ref this.mem_) + 8);
+			return *(double**)((byte*)Module.MatrixHeader(ref this.mem_) + 8);
 		}
 
 		/// <summary>
@@ -292,8 +292,8 @@ namespace Ixtador
 			// The byte count is the element count from MatrixSize times 8 bytes per double; for example,
 			// 3x4 gives 12 elements and 96 bytes.
 			uint size = (uint)(Module.MatrixSize(ref this.mem_) << 3);
-			double* data = *(double**)((byte*)(void*)Module.MatrixHeader(ref this.mem_) + 8);
-			double* otherData = *(double**)((byte*)(void*)Module.MatrixHeader(ref other.mem_) + 8);
+			double* data = *(double**)((byte*)Module.MatrixHeader(ref this.mem_) + 8);
+			double* otherData = *(double**)((byte*)Module.MatrixHeader(ref other.mem_) + 8);
 			Module.memcpy(data, otherData, size);
 		}
 
@@ -382,14 +382,14 @@ namespace Ixtador
 				{
 					// Stresses is a view over a native record: x at byte 0, y at 8, z at 16,
 					// xyShear at 24 and voidRatio at 32. Setters write through to it.
-					return *(double*)(void*)this.Ref();
+					return *(double*)this.Ref();
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					*(double*)(void*)this.Ref() = value;
+					*(double*)this.Ref() = value;
 				}
 			}
 		}
@@ -399,14 +399,14 @@ namespace Ixtador
 			{
 				unsafe
 				{
-					return *(double*)((void*)((System.IntPtr)this.Ref() + 8));
+					return *(double*)((byte*)this.Ref() + 8);
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					*(double*)((void*)((System.IntPtr)this.Ref() + 8)) = value;
+					*(double*)((byte*)this.Ref() + 8) = value;
 				}
 			}
 		}
@@ -416,14 +416,14 @@ namespace Ixtador
 			{
 				unsafe
 				{
-					return *(double*)((void*)((System.IntPtr)this.Ref() + 16));
+					return *(double*)((byte*)this.Ref() + 16);
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					*(double*)((void*)((System.IntPtr)this.Ref() + 16)) = value;
+					*(double*)((byte*)this.Ref() + 16) = value;
 				}
 			}
 		}
@@ -433,14 +433,14 @@ namespace Ixtador
 			{
 				unsafe
 				{
-					return *(double*)((void*)((System.IntPtr)this.Ref() + 24));
+					return *(double*)((byte*)this.Ref() + 24);
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					*(double*)((void*)((System.IntPtr)this.Ref() + 24)) = value;
+					*(double*)((byte*)this.Ref() + 24) = value;
 				}
 			}
 		}
@@ -450,14 +450,14 @@ namespace Ixtador
 			{
 				unsafe
 				{
-					return *(double*)((void*)((System.IntPtr)this.Ref() + 32));
+					return *(double*)((byte*)this.Ref() + 32);
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					*(double*)((void*)((System.IntPtr)this.Ref() + 32)) = value;
+					*(double*)((byte*)this.Ref() + 32) = value;
 				}
 			}
 		}

@@ -36,7 +36,7 @@ namespace Ixtador.FE
                 }
                 // Writes go only to the current-iteration table; the previous-iteration and
                 // previous-step tables are not touched here.
-                Module.SetTableParam((void*)this.pCurIterTable_, (uint)this.id_, (int)param, v);
+                Module.SetTableParam((void*)this.pCurIterTable_, this.id_, (int)param, v);
             }
         }
         public void SetID(uint idTable, uint idInstance)
