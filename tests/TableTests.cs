@@ -67,9 +67,9 @@ public class TableTests
         addIn.SetParam(DataParamType.eCustomParam1, 3);
 
         Assert.Equal(2, addIn.ID);
-        Assert.Equal(3.0, Module.ComputeNodalValueAtXY(Module.GetCurIterTable(203), 0, 0, 351));
-        Assert.Equal(FEAddIn.MissingValue, Module.ComputeNodalValueAtXY(Module.GetPrevIterTable(203), 0, 0, 351));
-        Assert.Equal(FEAddIn.MissingValue, Module.ComputeNodalValueAtXY(Module.GetPrevStepTable(203), 0, 0, 351));
+        Assert.Equal(3.0, Module.ComputeNodalValueAtXY(Module.GetCurIterTable(203), 0, 0, (int)DataParamType.eCustomParam1));
+        Assert.Equal(FEAddIn.MissingValue, Module.ComputeNodalValueAtXY(Module.GetPrevIterTable(203), 0, 0, (int)DataParamType.eCustomParam1));
+        Assert.Equal(FEAddIn.MissingValue, Module.ComputeNodalValueAtXY(Module.GetPrevStepTable(203), 0, 0, (int)DataParamType.eCustomParam1));
         Assert.Equal(Module.GetMissingValue(), FEAddIn.MissingValue);
     }
 
@@ -95,12 +95,12 @@ public class TableTests
     public unsafe void DisposeReleasesTheTableOnce()
     {
         Node(Module.GetParamTable(205), 1, 0, 0);
-        Module.SetTableParam(Module.GetParamTable(205), 1, 351, 8);
+        Module.SetTableParam(Module.GetParamTable(205), 1, (int)DataParamType.eCustomParam1, 8);
         DataTable tbl = TableOf(Module.GetParamTable(205));
 
         tbl.Dispose();
         tbl.Dispose();
 
-        Assert.Equal(Module.GetMissingValue(), Module.ComputeNodalValueAtXY(Module.GetParamTable(205), 0, 0, 351));
+        Assert.Equal(Module.GetMissingValue(), Module.ComputeNodalValueAtXY(Module.GetParamTable(205), 0, 0, (int)DataParamType.eCustomParam1));
     }
 }
